@@ -1,0 +1,12 @@
+namespace MauiAppSqlite;
+
+public partial class App : Application
+{
+    public App()
+    {
+        InitializeComponent();
+
+        // AppShell becomes the root page, and its single ShellContent builds MainPage.
+        MainPage = new AppShell();
+    }
+}
