@@ -1,5 +1,4 @@
 using MauiEJournal.Models;
-using CommunityToolkit.Maui.Alerts;
 using MauiAppSqlite.DataAccess;
 using MauiAppSqlite.Models;
 using Microsoft.Maui.Controls;
