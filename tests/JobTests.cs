@@ -1,4 +1,7 @@
 using Device;
+using MauiAppSqlite.Pages;
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
 using Xunit;
 
 // The app lives in MAUI's static state (the current application, the dispatcher), so the tests
@@ -22,6 +25,9 @@ public class JobTests
             Phone.Do(line);
     }
 
+    static string?[] Texts(params string[] names) =>
+        names.Select(name => Phone.Page.FindByName<InputView>(name).Text).ToArray();
+
     [Fact]
     public void MainPageCountsASiteAddedThroughThePages()
     {
@@ -31,5 +37,28 @@ public class JobTests
 
         Assert.IsType<MainPage>(Phone.Page);
         Assert.Contains("пробных площадок –\n1\n", Phone.Screen().ReplaceLineEndings("\n"));
+    }
+
+    [Fact]
+    public void HelpButtonOpensHelp()
+    {
+        Do("tap HelpBtn");
+
+        Assert.IsType<Help>(Phone.Page);
+    }
+
+    [Fact]
+    public void GpsFixFillsTheCoordinatesOfANewSiteAndNoFixFillsNothing()
+    {
+        string[] coordinates = ["Latitude", "Longitude", "Altitude", "Accuracy"];
+        Do("tap SiteListBtn", "tap AddBtn");
+
+        AndroidGeolocation.Fix = null;
+        Do("tap SiteGetCoordBtn");
+        Assert.Equal(["", "", "", ""], Texts(coordinates));
+        Assert.Equal("Получить координаты", Phone.Page.FindByName<Button>("SiteGetCoordBtn").Text);
+
+        Do("gps 55.7558 37.6173 154.3871 4.567", "tap SiteGetCoordBtn");
+        Assert.Equal(["55.7558", "37.6173", "154.39", "4.57"], Texts(coordinates));
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for MAUI's Android layer (MauiApplication, MauiAppCompatActivity) and the platform
-// services that Android gives MAUI on the phone: a main-thread dispatcher, named font sizes and the
-// device's identity. Without the Android workload, plain net10.0 has none of them.
+// services that Android gives MAUI on the phone: a main-thread dispatcher, named font sizes, the
+// device's identity and its GPS. Without the Android workload, plain net10.0 has none of them.
 using System.Reflection;
 using Android.OS;
 using Android.Runtime;
@@ -8,6 +8,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Devices;
+using Microsoft.Maui.Devices.Sensors;
 using Microsoft.Maui.Dispatching;
 using Microsoft.Maui.Handlers;
 using Microsoft.Maui.Hosting;
@@ -34,6 +35,7 @@ namespace Microsoft.Maui
             DispatcherProvider.SetCurrent(new MainThreadDispatcher());
             DependencyService.Register<IFontNamedSizeService, AndroidFontNamedSizes>();
             SetPlatformImplementation(typeof(DeviceInfo), "SetCurrent", new AndroidDeviceInfo());
+            SetPlatformImplementation(typeof(Geolocation), "SetDefault", new AndroidGeolocation());
 
             Current = this;
             var mauiApp = CreateMauiApp();
@@ -110,5 +112,29 @@ namespace Microsoft.Maui
         public DevicePlatform Platform => DevicePlatform.Android;
         public DeviceIdiom Idiom => DeviceIdiom.Phone;
         public DeviceType DeviceType => DeviceType.Virtual;
+    }
+
+    /// <summary>The phone's GPS: it answers with the fix it was last given, or null while it has none.</summary>
+    public sealed class AndroidGeolocation : IGeolocation
+    {
+        public static Location? Fix { get; set; }
+
+        public Task<Location?> GetLastKnownLocationAsync() => Task.FromResult(Fix);
+
+        public Task<Location?> GetLocationAsync(GeolocationRequest request, CancellationToken cancelToken) => Task.FromResult(Fix);
+
+        public bool IsListeningForeground => false;
+
+        public bool IsEnabled => true;
+
+        public Task<bool> StartListeningForegroundAsync(GeolocationListeningRequest request) => Task.FromResult(false);
+
+        public void StopListeningForeground()
+        {
+        }
+
+        public event EventHandler<GeolocationLocationChangedEventArgs>? LocationChanged { add { } remove { } }
+
+        public event EventHandler<GeolocationListeningFailedEventArgs>? ListeningFailed { add { } remove { } }
     }
 }

@@ -1,11 +1,12 @@
 // Stand-in for the phone: it starts the app as Android does, shows the page on top as text, and
-// takes touches and the back button as lines of text.
+// takes touches, the back button and GPS fixes as lines of text.
 using System.Globalization;
 using System.Reflection;
 using Android.Runtime;
 using MauiAppSqlite;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.Devices.Sensors;
 
 namespace Device;
 
@@ -22,8 +23,8 @@ public static class Phone
     }
 
     /// <summary>
-    /// Carries out one line: <c>tap NAME</c>, <c>type NAME TEXT</c>, <c>pick LIST INDEX</c> or
-    /// <c>back</c>.
+    /// Carries out one line: <c>tap NAME</c>, <c>type NAME TEXT</c>, <c>pick LIST INDEX</c>,
+    /// <c>back</c> or <c>gps LAT LON ALT ACC</c>.
     /// </summary>
     public static void Do(string line)
     {
@@ -44,6 +45,10 @@ public static class Phone
                 break;
             case "back":
                 Shell.Current.SendBackButtonPressed();
+                break;
+            case "gps":
+                var fix = line.Split(' ').Skip(1).Select(w => double.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+                AndroidGeolocation.Fix = new Location(fix[0], fix[1], fix[2]) { Accuracy = fix[3] };
                 break;
             default:
                 throw new ArgumentException($"unknown line: {line}");
