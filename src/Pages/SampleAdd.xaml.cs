@@ -24,7 +24,7 @@ public partial class SampleAdd : ContentPage
             var type = Type.Text ?? string.Empty;
             // Parsed with the invariant culture, so the decimal separator must be a dot; an empty
             // field stores zero, and unparsable text throws.
-            var weight = string.IsNullOrEmpty(Weight.Text) ? 0 : double.Parse(Weight.Text, CultureInfo.InvariantCulture);
+            var weight = string.IsNullOrEmpty(Weight.Text) ? 0 : double.Parse(Weight.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
             var description = Description.Text ?? string.Empty;
 
             var sample = new Sample(name, site, type, weight, Date.Date, description);

@@ -28,7 +28,7 @@ public partial class SampleEdit : ContentPage
         {
             // Invariant culture means only "." is a decimal separator, so "2,5" throws and the
             // error page opens; an empty field saves 0.
-            sample.Weight = string.IsNullOrEmpty(Weight.Text) ? 0 : double.Parse(Weight.Text,CultureInfo.InvariantCulture);
+            sample.Weight = string.IsNullOrEmpty(Weight.Text) ? 0 : double.Parse(Weight.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
             _dbContext.Samples.Update(sample);
             _dbContext.SaveChanges();
             // Pops only after SaveChanges succeeds.

@@ -92,20 +92,20 @@ public partial class SiteAdd : ContentPage
     {
         try
         {
-            // Readings and error percentages are parsed with the invariant culture, so a decimal
-            // comma typed on a Russian-locale keyboard fails or misreads; any failure resets the
-            // result fields to "0" and the default unit.
-            double _v1 = double.Parse(v1.Text, System.Globalization.CultureInfo.InvariantCulture);
-            double _v2 = double.Parse(v2.Text, System.Globalization.CultureInfo.InvariantCulture);
-            double _v3 = double.Parse(v3.Text, System.Globalization.CultureInfo.InvariantCulture);
-            double _v4 = double.Parse(v4.Text, System.Globalization.CultureInfo.InvariantCulture);
-            double _v5 = double.Parse(v5.Text, System.Globalization.CultureInfo.InvariantCulture);
-            double _hi = double.Parse(hi.Text, System.Globalization.CultureInfo.InvariantCulture);
-            double _hic = double.Parse(hic.Text, System.Globalization.CultureInfo.InvariantCulture);
-            double _ht = double.Parse(ht.Text, System.Globalization.CultureInfo.InvariantCulture);
-            double _hv = double.Parse(hv.Text, System.Globalization.CultureInfo.InvariantCulture);
-            double _hnp = double.Parse(hnp.Text, System.Globalization.CultureInfo.InvariantCulture);
-            double _hvl = double.Parse(hvl.Text, System.Globalization.CultureInfo.InvariantCulture);
+            // Readings and error percentages are parsed with the invariant culture and no group
+            // separators, so a decimal comma typed on a Russian-locale keyboard fails; any failure
+            // resets the result fields to "0" and the default unit.
+            double _v1 = double.Parse(v1.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            double _v2 = double.Parse(v2.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            double _v3 = double.Parse(v3.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            double _v4 = double.Parse(v4.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            double _v5 = double.Parse(v5.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            double _hi = double.Parse(hi.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            double _hic = double.Parse(hic.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            double _ht = double.Parse(ht.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            double _hv = double.Parse(hv.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            double _hnp = double.Parse(hnp.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            double _hvl = double.Parse(hvl.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
             Dose uncertainty = new(_v1, _v2, _v3, _v4, _v5, _hi, _hic, _ht, _hv, _hnp, _hvl, d.Text);
             // A NaN average or uncertainty is shown as "0" so that SiteAddBtn_Clicked can later
             // parse the field.

@@ -92,17 +92,17 @@ public partial class SiteEdit : ContentPage
         {
             // Parsed with the invariant culture, so a comma decimal separator makes Parse throw
             // and the catch below resets the result fields to zero.
-            var v1 = double.Parse(this.v1.Text, CultureInfo.InvariantCulture);
-            var v2 = double.Parse(this.v2.Text, CultureInfo.InvariantCulture);
-            var v3 = double.Parse(this.v3.Text, CultureInfo.InvariantCulture);
-            var v4 = double.Parse(this.v4.Text, CultureInfo.InvariantCulture);
-            var v5 = double.Parse(this.v5.Text, CultureInfo.InvariantCulture);
-            var hi = double.Parse(this.hi.Text, CultureInfo.InvariantCulture);
-            var hic = double.Parse(this.hic.Text, CultureInfo.InvariantCulture);
-            var ht = double.Parse(this.ht.Text, CultureInfo.InvariantCulture);
-            var hv = double.Parse(this.hv.Text, CultureInfo.InvariantCulture);
-            var hnp = double.Parse(this.hnp.Text, CultureInfo.InvariantCulture);
-            var hvl = double.Parse(this.hvl.Text, CultureInfo.InvariantCulture);
+            var v1 = double.Parse(this.v1.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            var v2 = double.Parse(this.v2.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            var v3 = double.Parse(this.v3.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            var v4 = double.Parse(this.v4.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            var v5 = double.Parse(this.v5.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            var hi = double.Parse(this.hi.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            var hic = double.Parse(this.hic.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            var ht = double.Parse(this.ht.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            var hv = double.Parse(this.hv.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            var hnp = double.Parse(this.hnp.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            var hvl = double.Parse(this.hvl.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
 
             var result = new MauiEJournal.Models.Dose(v1, v2, v3, v4, v5, hi, hic, ht, hv, hnp, hvl, d.Text);
 
