@@ -12,7 +12,7 @@ while (Console.ReadLine() is { } line)
     {
         Phone.Do(line);
     }
-    catch (Exception e) when (e is ArgumentException or NullReferenceException or FormatException or IndexOutOfRangeException)
+    catch (Exception e)
     {
         Console.WriteLine($"! {e.Message}");
     }
