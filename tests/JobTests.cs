@@ -56,9 +56,9 @@ public class JobTests
         "type Description слой 0-5 см",
     ];
 
-    // Readings 1.1, 1.2, 1.0, 0.9, 1.3: mean 1.1; s = √(0.1 / 5) = 0.1414, so type A is
-    // 0.1414·100 / (√5·1.1) = 5.75 %; the default limits 20, 10, 10, 5, 5, 10 % over √3 give
-    // √(5.75² + 750 / 3) = 16.82 %, twice that is 33.64 % of 1.1 = 0.37.
+    // Readings 1.1, 1.2, 1.0, 0.9, 1.3: mean 1.1; s = √(0.1 / 4) = 0.1581, so type A is
+    // 0.1581·100 / (√5·1.1) = 6.43 %; the default limits 20, 10, 10, 5, 5, 10 % over √3 give
+    // √(6.43² + 750 / 3) = 17.07 %, twice that is 34.13 % of 1.1 = 0.38 (dividing by 5 gives 0.37).
     static readonly string[] Readings = ["type v1 1.1", "type v2 1.2", "type v3 1.0", "type v4 0.9", "type v5 1.3"];
 
     [Fact]
@@ -114,7 +114,7 @@ public class JobTests
     public void DoseUncertaintyIsTheMeanAndTwiceTheCombinedUncertainty()
     {
         Do(["tap SiteListBtn", "tap AddBtn", .. Readings, "type d мкР/ч", "tap CalcUBtn"]);
-        Assert.Equal(["1.1", "0.37", "мкР/ч"], Texts("Dose", "DoseU", "DoseUnit"));
+        Assert.Equal(["1.1", "0.38", "мкР/ч"], Texts("Dose", "DoseU", "DoseUnit"));
 
         Do("type v1 0", "type v2 0", "type v3 0", "type v4 0", "type v5 0", "tap CalcUBtn");
         Assert.Equal(["0", "0", "мкР/ч"], Texts("Dose", "DoseU", "DoseUnit"));
@@ -160,7 +160,7 @@ public class JobTests
 
         Assert.IsType<MainPage>(Phone.Page);
         var site = Assert.Single(Saved<Site>());
-        Assert.Equal(("PP-2", "55.7558", "37.6173", "154.39", "4.57", 1.1, 0.37, "берег"),
+        Assert.Equal(("PP-2", "55.7558", "37.6173", "154.39", "4.57", 1.1, 0.38, "берег"),
             (site.Name, site.Latitude, site.Longitude, site.Altitude, site.Accuracy, site.Dose, site.DoseU, site.Description));
     }
 

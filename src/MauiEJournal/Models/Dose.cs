@@ -29,9 +29,8 @@ namespace MauiEJournal.Models
 
             double dpAvg = (dv1 + dv2 + dv3 + dv4 + dv5) / 5;
             Avg = Math.Round(dpAvg, 2);
-            // Population standard deviation: divides by 5, not 4, so the scatter is smaller than
-            // the sample estimate.
-            double sP = Math.Sqrt((Math.Pow(dv1 - dpAvg, 2) + Math.Pow(dv2 - dpAvg, 2) + Math.Pow(dv3 - dpAvg, 2) + Math.Pow(dv4 - dpAvg, 2) + Math.Pow(dv5 - dpAvg, 2)) / 5);
+            // Sample standard deviation of the five readings: divides by 5 - 1.
+            double sP = Math.Sqrt((Math.Pow(dv1 - dpAvg, 2) + Math.Pow(dv2 - dpAvg, 2) + Math.Pow(dv3 - dpAvg, 2) + Math.Pow(dv4 - dpAvg, 2) + Math.Pow(dv5 - dpAvg, 2)) / 4);
             // Type A term as a percent of the mean; a zero mean divides by zero and gives infinity
             // or NaN.
             double kA = (Math.Sqrt(1 * Math.Pow(sP, 2)) * 100) / (Math.Sqrt(5) * dpAvg);
