@@ -70,11 +70,10 @@ public partial class SiteAdd : ContentPage
             {
                 Latitude.Text = location.Latitude.ToString();
                 Longitude.Text = location.Longitude.ToString();
-                // Altitude and Accuracy are nullable on Location; if the fix lacks either, the
-                // null-forgiving access throws and the catch only restores the button text,
-                // leaving latitude and longitude already filled.
-                Altitude.Text = Math.Round(location.Altitude!.Value, 2).ToString();
-                Accuracy.Text = Math.Round(location.Accuracy!.Value, 2).ToString();
+                // Altitude and Accuracy are nullable on Location; a fix that lacks either leaves
+                // that field empty.
+                Altitude.Text = location.Altitude.HasValue ? Math.Round(location.Altitude.Value, 2).ToString() : "";
+                Accuracy.Text = location.Accuracy.HasValue ? Math.Round(location.Accuracy.Value, 2).ToString() : "";
             }
 
             SiteGetCoordBtn.Text = "Получить координаты";

@@ -69,9 +69,10 @@ public partial class SiteEdit : ContentPage
                 // used for dose readings.
                 Latitude.Text = location.Latitude.ToString();
                 Longitude.Text = location.Longitude.ToString();
-                // Altitude and Accuracy are rounded to two decimals, e.g. 154.3871 becomes 154.39.
-                Altitude.Text = Math.Round(location.Altitude.Value, 2).ToString();
-                Accuracy.Text = Math.Round(location.Accuracy.Value, 2).ToString();
+                // Altitude and Accuracy are rounded to two decimals, e.g. 154.3871 becomes 154.39;
+                // a fix that lacks either leaves that field empty.
+                Altitude.Text = location.Altitude.HasValue ? Math.Round(location.Altitude.Value, 2).ToString() : "";
+                Accuracy.Text = location.Accuracy.HasValue ? Math.Round(location.Accuracy.Value, 2).ToString() : "";
             }
 
             SiteGetCoordBtn.Text = "Получить координаты";

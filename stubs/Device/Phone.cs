@@ -24,7 +24,7 @@ public static class Phone
 
     /// <summary>
     /// Carries out one line: <c>tap NAME</c>, <c>type NAME TEXT</c>, <c>pick LIST INDEX</c>,
-    /// <c>back</c> or <c>gps LAT LON ALT ACC</c>.
+    /// <c>back</c> or <c>gps LAT LON [ALT [ACC]]</c>.
     /// </summary>
     public static void Do(string line)
     {
@@ -48,7 +48,7 @@ public static class Phone
                 break;
             case "gps":
                 var fix = line.Split(' ').Skip(1).Select(w => double.Parse(w, CultureInfo.InvariantCulture)).ToArray();
-                AndroidGeolocation.Fix = new Location(fix[0], fix[1], fix[2]) { Accuracy = fix[3] };
+                AndroidGeolocation.Fix = new Location(fix[0], fix[1]) { Altitude = fix.Length > 2 ? fix[2] : null, Accuracy = fix.Length > 3 ? fix[3] : null };
                 break;
             default:
                 throw new ArgumentException($"unknown line: {line}");
