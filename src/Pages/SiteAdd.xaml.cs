@@ -110,7 +110,7 @@ public partial class SiteAdd : ContentPage
             // parse the field.
             this.Dose.Text = double.IsNaN(uncertainty.Avg) ? "0" : uncertainty.Avg.ToString();
             this.DoseU.Text = double.IsNaN(uncertainty.Uk) ? "0" : uncertainty.Uk.ToString();
-            this.DoseUnit.Text = uncertainty.Def;
+            this.DoseUnit.Text = uncertainty.Unit;
         }
         catch
         {

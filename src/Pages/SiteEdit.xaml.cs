@@ -108,10 +108,10 @@ public partial class SiteEdit : ContentPage
             var result = new MauiEJournal.Models.Dose(v1, v2, v3, v4, v5, hi, hic, ht, hv, hnp, hvl, d.Text);
 
             // A NaN average or uncertainty from Dose is shown as "0" rather than "NaN"; the unit
-            // in d is passed through as Def.
+            // in d is passed through as Unit.
             Dose.Text = double.IsNaN(result.Avg) ? "0" : result.Avg.ToString();
             DoseU.Text = double.IsNaN(result.Uk) ? "0" : result.Uk.ToString();
-            DoseUnit.Text = result.Def;
+            DoseUnit.Text = result.Unit;
         }
         catch
         {

@@ -4,16 +4,16 @@ namespace MauiEJournal.Models
 {
     /// <summary>
     /// Computes the mean of five readings and its expanded uncertainty, both rounded to two
-    /// decimals; Def only carries the unit through.
+    /// decimals; Unit is passed through unchanged.
     /// </summary>
     internal class Dose
     {
         public double Avg { get; set; }
-        public string Def { get; set; }
+        public string Unit { get; set; }
         public double Uk { get; set; }
         public Dose(double v1, double v2, double v3, double v4, double v5, double hi, double hic, double ht, double hv, double hnp, double hvl, string unit)
         {
-            Def = unit;
+            Unit = unit;
 
             double dpAvg = (v1 + v2 + v3 + v4 + v5) / 5;
             Avg = Math.Round(dpAvg, 2);
