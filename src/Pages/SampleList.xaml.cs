@@ -19,9 +19,9 @@ public partial class SampleList : ContentPage, INotifyPropertyChanged
 
     private async void lvSamples_ItemTapped(object sender, ItemTappedEventArgs e)
     {
-        var Sample = (Models.Sample)lvSamples.SelectedItem;
+        var sample = (Models.Sample)lvSamples.SelectedItem;
         // Pages pushed from here receive this same context.
-        await this.Navigation.PushAsync(new SampleDetails(Sample.Id, _dbContext));
+        await this.Navigation.PushAsync(new SampleDetails(sample.Id, _dbContext));
     }
     private async void AddBtn_Clicked(object sender, EventArgs e)
     {
