@@ -37,7 +37,7 @@ public partial class SiteList : ContentPage, INotifyPropertyChanged
         // Re-query on each appearance so a plot saved in SiteAdd shows after returning; ToList
         // takes a snapshot that won't follow later changes.
         lvSites.ItemsSource = _dbContext.Sites.ToList();
-        // Add these lines to trigger the PropertyChanged event for lvSites
+        // Raise PropertyChanged for lvSites.
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(lvSites)));
     }
 }
